@@ -15,7 +15,7 @@ for (string line; !Frames.HasQuit && (line = Console.ReadLine()) != null;)
 
 public class Scene
 {
-    public readonly GameObject player, exit;
+    public readonly GameObject player;
     public readonly CanvasGroup startMessage;
     public readonly AudioSource music;
     public readonly ObjectAction[] jukeboxes = new ObjectAction[2];
@@ -48,8 +48,9 @@ public class Scene
         jukeboxes[0].nextJukebox = jukeboxes[1].gameObject;
         jukeboxes[1].gameObject.SetActive(false);
 
-        exit = Box("Exit", -3);
-        exit.AddComponent<GameEnding>().player = player;
+        var ending = Box("Exit", -3).AddComponent<GameEnding>();
+        ending.player = player;
+        ending.jukeboxes = jukeboxes.Select(jukebox => jukebox.GetComponent<Detecter>()).ToArray();
         Frames.Run(0);
     }
 

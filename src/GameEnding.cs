@@ -3,6 +3,7 @@ using System.Collections;
 
 public class GameEnding : MonoBehaviour {
     public GameObject player;               // Reference to the player GameObject.
+    public Detecter[] jukeboxes;            // Reference to the Detecters of all the jukeboxes.
 
     bool IsPlayerAtExit;              // Whether or not the player has reached the exit in the game.
     bool allJukeboxesFound;           // Whether or not the player has found the all the jukeboxes.
@@ -23,6 +24,7 @@ public class GameEnding : MonoBehaviour {
 
     void Update()
     {
+        allJukeboxesFound = System.Array.TrueForAll(jukeboxes, jukebox => jukebox.IsFounded());
         // If the player has reached the exit and all the jukeboxes have been found...
         if (IsPlayerAtExit && allJukeboxesFound)
         {

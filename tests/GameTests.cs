@@ -94,4 +94,27 @@ public class GameTests
         scene.Move(0, 0, 2);
         Assert.Equal(0f, jukebox.secondCanvasGroup.alpha);
     }
+
+    [Fact]
+    public void TheGameQuits5SecondsAfterThePlayerReachesTheExitWithEveryJukeboxFound()
+    {
+        scene.Move(0, 1, 1);       // jukebox 1
+        scene.Move(0, 0, 5);
+        scene.Move(0, 1, 1);       // jukebox 2
+        scene.Move(0, 0, 5);
+        scene.Move(0, -1, 2.6f);   // at the exit from 14.38
+        scene.Move(0, 0, 4.76f);
+        Assert.False(Frames.HasQuit);
+        scene.Move(0, 0, 0.04f);
+        Assert.True(Frames.HasQuit);
+    }
+
+    [Fact]
+    public void AtTheExitWithAJukeboxStillToFindTheGameGoesOn()
+    {
+        scene.Move(0, 1, 1);       // jukebox 1 only
+        scene.Move(0, -1, 1.6f);   // to the exit
+        scene.Move(0, 0, 10);
+        Assert.False(Frames.HasQuit);
+    }
 }
